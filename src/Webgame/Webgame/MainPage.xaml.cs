@@ -1,0 +1,81 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+using System.Windows.Threading;
+using BlueRoseGames.Helpers.Keyboard;
+using System.Windows.Browser;
+
+namespace Webgame
+{
+    public partial class MainPage : UserControl
+    {
+        private Storyboard gameLoop;//do update here
+        KeyHandler keyHandler;
+        int shipframe = 1;//indicate ship frame
+        int droptime = 0;
+        int endflag = 0;//for end game - 0 xml request 1 start 2 playing 3 dead, 4 name 5 table
+
+        bool mute = false;//case to check mute button
+        bool auto = false;//case to check auto button
+        int score = 0;
+        int bonusx;
+        int bonusy;
+        int finaltime = 0;
+        int finalacur = 0;
+        int deadbada = 0;
+        int deadbadb = 0;
+        int deadbadc = 0;
+        int deadbadd = 0;
+        int shots = 0;
+        int finalkill = 0;
+        int prevshots = 0;
+        int prevkills = 0;
+        int angels = 0;
+        int twinfire = 0;
+        int triplefire = 0;
+        int timebonus = 0;
+        double movedistance = 0;
+        double badmove=0;
+        int day;//for the splash screen
+        int lostbad = 0;
+        int maxmulti = 0;
+        int usedbombs = 0;
+        int mysteryboxes = 0;
+        int rndsign=0;
+
+        string name = "";
+        int badlevel;
+        int shower = 0;
+
+        DateTime beginTime;
+        DateTime now;
+        TimeSpan elapsed;
+
+        DateTime looptime;//time stamp of the last game loop
+        TimeSpan loopelapsed;
+
+        DateTime bonustime;
+        DateTime badfire;
+        DateTime meufire;
+        DateTime aniboost;
+        DateTime lastmeteor;
+        TimeSpan meteorelapsed;
+        DateTime rndevent;//random event timer
+
+        DateTime firetime;//for continual fire
+        int PlayCount = 0;//for caching in explosion and particle sounds
+        bool boobymeu = false;//temp render for various levels
+        bool meu = false;
+        int boostflag = 0;//cond for if boost
+
+        bool tableview = false;
+        double phyx = 0;//temp fire storyboards target... getting the turret positions
+        double phyy = 0;
+        int BacFire = 0;//for starting the BacFire music
+        double a, b, c;//ellipse boobies
+  
+    }//END CLASS INDEX
+
+}
