@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
-using System.Windows.Controls.Primitives;
 using System.IO.IsolatedStorage;
 
 namespace Webgame

@@ -1,0 +1,17 @@
+using System.Windows;
+
+namespace Webgame
+{
+    public class App : Application
+    {
+        public App()
+        {
+            this.Startup += this.Application_Startup;
+        }
+
+        private void Application_Startup(object sender, StartupEventArgs e)
+        {
+            this.RootVisual = new MainPage();
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media.Imaging;
+
+namespace Webgame
+{
+    public class ClusterMini : System.Windows.Controls.ContentControl
+    {
+        public ClusterMini(double left, double top, int colour)
+        {
+            Image icon = new Image();
+            icon.Source = new BitmapImage(new Uri("clustermini" + colour + ".png", UriKind.Relative));
+
+            this.Content = icon;
+
+            Canvas.SetLeft(this, left);
+            Canvas.SetTop(this, top);
+        }
+    }
+}

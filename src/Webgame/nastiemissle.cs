@@ -1,0 +1,21 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media.Imaging;
+
+namespace Webgame
+{
+    public class NastieMissle : System.Windows.Controls.ContentControl
+    {
+        public NastieMissle(double left, double top, int type)
+        {
+            Image icon = new Image();
+            icon.Source = new BitmapImage(new Uri("nastiemissle" + type + ".png", UriKind.Relative));
+
+            this.Content = icon;
+
+            Canvas.SetLeft(this, left);
+            Canvas.SetTop(this, top);
+        }
+    }
+}
