@@ -172,8 +172,6 @@ namespace ScoreServer
                 if (b == '\n')
                     break;
                 sb.Append((char)b);
-                if (sb.Length > 65536)
-                    throw new IOException("request line too long");
             }
             if (sb.Length > 0 && sb[sb.Length - 1] == '\r')
                 sb.Length--;

@@ -54,7 +54,6 @@ namespace System.Windows
     {
         private readonly TimeSpan? timeSpan;
         public Duration(TimeSpan timeSpan) { this.timeSpan = timeSpan; }
-        public static Duration Automatic { get { return new Duration(); } }
         public bool HasTimeSpan { get { return timeSpan.HasValue; } }
         public TimeSpan TimeSpan { get { return timeSpan.Value; } }
     }
@@ -62,7 +61,6 @@ namespace System.Windows
     public class ResourceDictionary
     {
         private readonly Dictionary<object, object> items = new Dictionary<object, object>();
-        internal IEnumerable<object> Values { get { return items.Values; } }
         public void Add(object key, object value) { items.Add(key, value); }
     }
 

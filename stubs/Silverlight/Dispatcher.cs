@@ -29,8 +29,6 @@ namespace System.Windows.Threading
 
         internal static Dispatcher Ui { get { return ui ?? throw new InvalidOperationException("not on the UI thread"); } }
 
-        public bool CheckAccess() { return Thread.CurrentThread == thread; }
-
         public void BeginInvoke(Action action) { queue.Add(action); }
 
         // Runs the action on the UI thread and waits; an error of the game since the last call is thrown here.
