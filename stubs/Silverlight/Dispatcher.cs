@@ -29,7 +29,11 @@ namespace System.Windows.Threading
 
         internal static Dispatcher Ui { get { return ui ?? throw new InvalidOperationException("not on the UI thread"); } }
 
-        public void BeginInvoke(Action action) { queue.Add(action); }
+        public void BeginInvoke(Action action)
+        {
+            try { queue.Add(action); }
+            catch (InvalidOperationException) { } // the page is closed: work posted to it is dropped
+        }
 
         // Runs the action on the UI thread and waits; an error of the game since the last call is thrown here.
         internal void Invoke(Action action)
