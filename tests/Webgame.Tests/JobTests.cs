@@ -13,7 +13,7 @@ namespace Webgame.Tests
             using (var game = new Session())
             {
                 Assert.True(game.Shown("StartScreen") && game.Shown("Start_Game") && game.Shown("scoretable"));
-                Assert.Equal("50000", game.Text("hscorebox"));
+                game.WaitFor(() => game.Text("hscorebox") == "50000");
                 Assert.Equal("THE BEST OF THE BEST", game.Text("tabutxt"));
                 Assert.Equal(new[] { "Ace", "50000", "Jet", "5000" }, new[] { game.Text("tablename1"), game.Text("tablescore1"), game.Text("tablename10"), game.Text("tablescore10") });
                 Assert.False(game.Shown("endDetails") || game.Shown("levtext"));

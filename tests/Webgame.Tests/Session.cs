@@ -27,7 +27,7 @@ namespace Webgame.Tests
             this.ownsServer = ownsServer;
             WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + (server?.Port ?? 9));
             Page = new Page(() => new App(), TextWriter.Synchronized(output));
-            if (server != null) WaitFor(() => Text("hscorebox") != "0");
+            if (server != null) WaitFor(() => Text("tablename1") != "");
         }
 
         public string Output { get { lock (output) return output.ToString(); } }
