@@ -552,12 +552,12 @@ namespace Webgame
                                     }
                                 case 4:
                                     {
-                                        sf3.SetSource(msf1.Stream);
+                                        sf5.SetSource(msf1.Stream);
                                         break;
                                     }
                                 case 5:
                                     {
-                                        sf4.SetSource(msf1.Stream);
+                                        sf6.SetSource(msf1.Stream);
                                         break;
                                     }
                             }

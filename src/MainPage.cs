@@ -36,7 +36,8 @@ namespace Webgame
         }
         private void OnUploadCompleted(object sender, UploadStringCompletedEventArgs e)
         {
-            hscorebox.Text = scorearray[1].ToString();
+            if (e.Error == null) { hscorebox.Text = scorearray[1].ToString(); }
+            else { hscorebox.Text = "SCORE NOT SAVED"; }
         }
         private void OnProgressChanged(object sender, UploadProgressChangedEventArgs e)
         {
@@ -61,7 +62,7 @@ namespace Webgame
                 if (i == 8) { tag = "Eight"; }
                 if (i == 9) { tag = "Nine"; }
                 if (i == 10) { tag = "Ten"; }
-                xmlString += string.Format("<" + tag + ">" + scorearray[i] + "</" + tag + ">\n<" + tag + "Name>" + XmlText(namearray[i]) + "</" + tag + "Name>\n<"
+                xmlString += ("<" + tag + ">" + scorearray[i] + "</" + tag + ">\n<" + tag + "Name>" + XmlText(namearray[i]) + "</" + tag + "Name>\n<"
                     + tag + "Zone>" + XmlText(zonearray[i]) + "</" + tag + "Zone>\n<" + tag + "Time>" + timearray[i] + "</" + tag + "Time>\n<"
                     + tag + "Kill>" + killarray[i] + "</" + tag + "Kill>\n<" + tag + "Acur>" + acurarray[i] + "</" + tag + "Acur>\n<"
                     + tag + "Escape>" + escapearray[i] + "</" + tag + "Escape>\n<" + tag + "Shots>" + shotsarray[i] + "</" + tag + "Shots>\n<"
@@ -88,7 +89,7 @@ namespace Webgame
                 if (i == 8) { tag = "tEight"; }
                 if (i == 9) { tag = "tNine"; }
                 if (i == 10) { tag = "tTen"; }
-                xmlString += string.Format("<" + tag + ">" + tscorearray[i] + "</" + tag + ">\n<" + tag + "Name>" + XmlText(tnamearray[i]) + "</" + tag + "Name>\n<"
+                xmlString += ("<" + tag + ">" + tscorearray[i] + "</" + tag + ">\n<" + tag + "Name>" + XmlText(tnamearray[i]) + "</" + tag + "Name>\n<"
                     + tag + "Zone>" + XmlText(tzonearray[i]) + "</" + tag + "Zone>\n<" + tag + "Time>" + ttimearray[i] + "</" + tag + "Time>\n<"
                     + tag + "Kill>" + tkillarray[i] + "</" + tag + "Kill>\n<" + tag + "Acur>" + tacurarray[i] + "</" + tag + "Acur>\n<"
                     + tag + "Escape>" + tescapearray[i] + "</" + tag + "Escape>\n<" + tag + "Shots>" + tshotsarray[i] + "</" + tag + "Shots>\n<"
@@ -220,7 +221,7 @@ namespace Webgame
             scorebox.Text = score.ToString(); bombbox.Text = smartbombs.ToString();
             bonustxtbox.Text = timebonus.ToString(); multibox.Text = multi.ToString(); 
             level = 1; badlevel = 0; Nast = false; hit = false;
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < 6; i++)
             {
                 nMoveX[i] = 0;
                 nMoveY[i] = 0;

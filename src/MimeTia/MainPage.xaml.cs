@@ -185,6 +185,12 @@ namespace Webgame
                             {
                                 if ((Canvas.GetTop(NastMissleSurface.Children[j]) >= y) & (Canvas.GetTop(NastMissleSurface.Children[j]) <= y + 30))
                                 {
+                                    for (int k = j; k < NastMissleSurface.Children.Count; k++)
+                                    {
+                                        nMisX[k] = nMisX[k + 1];
+                                        nMisY[k] = nMisY[k + 1];
+                                        nmType[k] = nmType[k + 1];
+                                    }
                                     NastMissleSurface.Children.Remove(NastMissleSurface.Children[j]);
                                     clusterhit(i);
                                     score += multi * 100;
@@ -340,6 +346,12 @@ namespace Webgame
                                 if ((Canvas.GetTop(NastMissleSurface.Children[j]) >= y - 5) & (Canvas.GetTop(NastMissleSurface.Children[j]) <= y + 15))
                                 {
 
+                                    for (int k = j; k < NastMissleSurface.Children.Count; k++)
+                                    {
+                                        nMisX[k] = nMisX[k + 1];
+                                        nMisY[k] = nMisY[k + 1];
+                                        nmType[k] = nmType[k + 1];
+                                    }
                                     NastMissleSurface.Children.Remove(NastMissleSurface.Children[j]);
                                     minihit(i);
                                     score += multi * 100;

@@ -171,7 +171,7 @@ namespace Webgame
                 }
                 else
                 {
-
+                    hit = false;
                     for (int zz = MissleSurface.Children.Count - 1; zz > -1; zz--)
                     {
                         if (((double)Canvas.GetLeft(MissleSurface.Children[zz])) - sfx >= -25 && ((double)Canvas.GetLeft(MissleSurface.Children[zz])) - sfx <= 40)

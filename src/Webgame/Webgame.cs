@@ -374,6 +374,10 @@ namespace Webgame
 				break;
 		   }
 		   }
+	        else
+		   {
+		   quote = finalquotebox.Text;
+		   }
 		}
 	    else
 		{
@@ -561,6 +565,10 @@ autoarray[j]=tautotemp;
 				quote = "Death by self destruction";
 				break;
 		   }
+		   }
+	        else
+		   {
+		   quote = finalquotebox.Text;
 		   }
 		}
 	    else

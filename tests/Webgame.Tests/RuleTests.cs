@@ -61,5 +61,99 @@ namespace Webgame.Tests
             }
             finally { server.Stop(); }
         }
+
+        [Fact]
+        public void AnAnonymousScore_IsSavedWithTheQuoteTypedBracesAndAll_AndAFailedSaveSaysSo()
+        {
+            using (var game = new Session())
+            {
+                game.Set("score", 60000);
+                game.Set("endflag", 3);
+                game.Call("inserttodayScore");
+                game.On(page => ((TextBox)page.FindName("finalquotebox")).Text = "Bye :-}");
+                game.Call("insertScore");
+                game.Call("uploadscoretable");
+                game.WaitFor(() => game.Server.Table.Contains("<OneName>Anonymous</OneName>") && game.Server.Table.Contains("<OneQuote>Bye :-}</OneQuote>"));
+                Assert.Contains("<tOneName>Anonymous</tOneName>", game.Server.Table);
+                Assert.Contains("<tOneQuote>Death by self destruction</tOneQuote>", game.Server.Table);
+                game.WaitFor(() => game.Text("hscorebox") == "60000");
+
+                game.Server.Stop();
+                game.Call("uploadscoretable");
+                game.WaitFor(() => game.Text("hscorebox") == "SCORE NOT SAVED");
+            }
+        }
+
+        [Fact]
+        public void RammingTheLastBaddieOfAZoneBeyondTen_GoesOnToTheNextZone()
+        {
+            using (var game = new Session(false))
+            {
+                game.StartGame();
+                game.Set("level", 11);
+                game.Set("killtarget", 1);
+                game.On(page => { ((Panel)page.FindName("BaddieSurface")).Children.Add(new Baddie(60, 180, 1)); return 0; });
+                game.WaitFor(() => game.Field<int>("level") == 12);
+                Assert.Equal("Zone 12", game.Text("line1"));
+            }
+        }
+
+        [Fact]
+        public void SixMinterceptorsFromTwoBoxes_LeaveNoHitsToTheNextGame_AndAllFallToTheSmartBomb()
+        {
+            using (var game = new Session(false))
+            {
+                Action sixMinterceptors = () =>
+                {
+                    game.StartGame();
+                    foreach (var k in new[] { 1, 3 })
+                    {
+                        game.Set("random", new Chance((min, max) => min == 1 && max == 32 ? 28 : min == 1 && max == 4 ? k : min));
+                        game.Call("New_Bonus");
+                        game.Call("Bonus_Hit");
+                    }
+                    Assert.Equal(6, game.Count("NastieSurface"));
+                };
+                sixMinterceptors();
+                game.Run("press Q");
+                game.WaitFor(() => game.Shown("playagain"));
+                game.Run("click playagainbutt");
+                Assert.All(game.Field<int[]>("nHitCount"), hits => Assert.Equal(0, hits));
+
+                sixMinterceptors();
+                var hitCounts = game.Field<int[]>("nHitCount");
+                for (int i = 0; i < 6; i++) hitCounts[i] = 5;
+                game.Run("press B");
+                Assert.Equal(0, game.Count("NastieSurface"));
+            }
+        }
+
+        [Fact]
+        public void ShotsAtOtherEnemies_TouchNeitherASurferNorTheOtherMissilesCourse()
+        {
+            using (var game = new Session(false))
+            {
+                game.Set("random", Chance.Lowest);
+                game.Call("add_surfmin");
+                game.Call("add_microcluster", 400, 200, 0);
+                game.On(page => { ((Panel)page.FindName("MissleSurface")).Children.Add(new Missle(400, 200)); return 0; });
+                game.Call("specials");
+                Assert.Equal(new[] { 0, 1 }, new[] { game.Count("MicroSurface"), game.Count("SurfSurface") });
+
+                game.On(page =>
+                {
+                    ((Panel)page.FindName("ClusterSurface")).Children.Add(new Cluster(400, 200));
+                    var missiles = ((Panel)page.FindName("NastMissleSurface")).Children;
+                    missiles.Add(new NastieMissle(405, 205, 1));
+                    missiles.Add(new NastieMissle(100, 100, 2));
+                    return 0;
+                });
+                game.Field<double[]>("nMisX")[0] = 1;
+                game.Field<double[]>("nMisX")[1] = 2;
+                game.Call("clusteraction");
+                Assert.Equal(1, game.Count("NastMissleSurface"));
+                Assert.Equal(2, game.Field<double[]>("nMisX")[0]);
+            }
+        }
     }
 }

@@ -345,6 +345,7 @@ namespace Webgame
                             else
                             {
                                 nextlevel();
+                                index = 0;   //the zone's new baddies are not checked this frame
                             }
                         }
                     }

@@ -102,14 +102,14 @@ namespace Webgame
         private double[] mmcY = new double[49];
 
         private bool Nast = false;
-        private int[] nType = new int[6];
-        private int[] nMoveX = new int[6];
-        private int[] nMoveY = new int[6];
-        private DateTime[] nLastFire = new DateTime[6];
-        private DateTime[] nStartMove = new DateTime[6];
-        private int[] nNextFire = new int[6];
-        private int[] nEndMove = new int[6];
-        private int[] nHitCount = new int[6];
+        private int[] nType = new int[7];
+        private int[] nMoveX = new int[7];
+        private int[] nMoveY = new int[7];
+        private DateTime[] nLastFire = new DateTime[7];
+        private DateTime[] nStartMove = new DateTime[7];
+        private int[] nNextFire = new int[7];
+        private int[] nEndMove = new int[7];
+        private int[] nHitCount = new int[7];
         private int[] nmType = new int[20];
         private double[] nMisX = new double[20];
         private double[] nMisY = new double[20];
