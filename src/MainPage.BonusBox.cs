@@ -375,7 +375,7 @@ namespace Webgame {
                         textfun.Begin();
                         sound(23);
 
-                        Int32 k = random.Next(1, 4);
+                        int k = random.Next(1, 4);
                         if ((k == 1) || (k == 3)) {
                             Nastie newNast = new Nastie(50, 50, 1);
                             NastieSurface.Children.Add(newNast);
@@ -471,11 +471,11 @@ namespace Webgame {
                             ClusterSurface.Visibility = Visibility.Visible;
                             Canvas.SetLeft(ExplosionSurface4, x - 20);
                             Canvas.SetTop(ExplosionSurface4, z - 20);
-                            myBrush.Color = System.Windows.Media.Colors.Black;
-                            myBrush2.Color = System.Windows.Media.Colors.White;
+                            myBrush.Color = Colors.Black;
+                            myBrush2.Color = Colors.White;
                             e4pathy2.Stroke = myBrush2;
                             e4pathy.Stroke = myBrush;
-                            ExplosionSurface4.Visibility = System.Windows.Visibility.Visible;
+                            ExplosionSurface4.Visibility = Visibility.Visible;
                             ExpStoryboard4.Begin();
                             Clust = true;
                             special = true;

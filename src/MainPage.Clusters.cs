@@ -31,7 +31,7 @@ namespace Webgame
                 cX[ClusterSurface.Children.Count - 1] = Math.Cos(fcangle);
                 cY[ClusterSurface.Children.Count - 1] = Math.Sin(fcangle);
                 cEndMove[ClusterSurface.Children.Count - 1] = random.Next(500, 2000);
-                cStartMove[ClusterSurface.Children.Count - 1] = System.DateTime.Now;
+                cStartMove[ClusterSurface.Children.Count - 1] = DateTime.Now;
                 ClusterSurface.Visibility = Visibility.Visible;
                 Canvas.SetLeft(ExplosionSurface4, x - 20);
                 Canvas.SetTop(ExplosionSurface4, y - 20);
@@ -60,7 +60,7 @@ namespace Webgame
                 mcX[MiniSurface.Children.Count - 1] = Math.Cos(fcangle);
                 mcY[MiniSurface.Children.Count - 1] = Math.Sin(fcangle);
                 mcEndMove[MiniSurface.Children.Count - 1] = random.Next(500, 2000);
-                mcStartMove[MiniSurface.Children.Count - 1] = System.DateTime.Now;
+                mcStartMove[MiniSurface.Children.Count - 1] = DateTime.Now;
                 MiniSurface.Visibility = Visibility.Visible;
 
                 mClust = true;
@@ -78,7 +78,7 @@ namespace Webgame
                 mmcX[MicroSurface.Children.Count - 1] = Math.Cos(fcangle);
                 mmcY[MicroSurface.Children.Count - 1] = Math.Sin(fcangle);
                 mmcEndMove[MicroSurface.Children.Count - 1] = random.Next(500, 2000);
-                mmcStartMove[MicroSurface.Children.Count - 1] = System.DateTime.Now;
+                mmcStartMove[MicroSurface.Children.Count - 1] = DateTime.Now;
                 MicroSurface.Visibility = Visibility.Visible;
 
                 mmClust = true;
@@ -87,7 +87,7 @@ namespace Webgame
 
         void clusteraction()
         {
-            now = System.DateTime.Now;
+            now = DateTime.Now;
             for (int i = (ClusterSurface.Children.Count - 1); i > -1; i--)
             {
                 double x = Canvas.GetLeft(ClusterSurface.Children[i]);
@@ -102,7 +102,7 @@ namespace Webgame
                     cX[i] = Math.Cos(fcangle);
                     cY[i] = Math.Sin(fcangle);
                     cEndMove[i] = random.Next(500, 1800);
-                    cStartMove[i] = System.DateTime.Now;
+                    cStartMove[i] = DateTime.Now;
                 }
 
                 movedistance = (loopelapsed.TotalMilliseconds * 0.08);
@@ -246,7 +246,7 @@ namespace Webgame
 
         void miniaction()
         {
-            now = System.DateTime.Now;
+            now = DateTime.Now;
             for (int i = (MiniSurface.Children.Count - 1); i > -1; i--)
             {
                 double x = Canvas.GetLeft(MiniSurface.Children[i]);
@@ -261,7 +261,7 @@ namespace Webgame
                     mcX[i] = Math.Cos(fcangle);
                     mcY[i] = Math.Sin(fcangle);
                     mcEndMove[i] = (random.Next(200, 600)) * (i + 1);
-                    mcStartMove[i] = System.DateTime.Now;
+                    mcStartMove[i] = DateTime.Now;
                 }
 
                 movedistance = (loopelapsed.TotalMilliseconds * 0.12);

@@ -29,8 +29,6 @@ namespace Webgame
         int deadbadd = 0;
         int shots = 0;
         int finalkill = 0;
-        int prevshots = 0;
-        int prevkills = 0;
         int angels = 0;
         int twinfire = 0;
         int triplefire = 0;

@@ -363,7 +363,7 @@ namespace Webgame
         }
 
         //reset the music if it stops
-        private void BGmusic_MediaEnded(object sender, System.Windows.RoutedEventArgs e)
+        private void BGmusic_MediaEnded(object sender, RoutedEventArgs e)
         {
             BGmusic.Position = new TimeSpan(0);
             sound(1);
@@ -381,9 +381,9 @@ namespace Webgame
             {
                 specials();
             }
-            now = System.DateTime.Now;
+            now = DateTime.Now;
             loopelapsed = now - looptime;
-            looptime = System.DateTime.Now;
+            looptime = DateTime.Now;
 
             if (endflag > 0)
                 GameOver();

@@ -851,7 +851,7 @@ private void downloader_ScoreTableCompleted(object sender, OpenReadCompletedEven
             }
 
             xmlReader.ReadStartElement("Extra");
-            int extra = xmlReader.ReadContentAsInt();
+            xmlReader.ReadContentAsInt();
             xmlReader.ReadEndElement();
 
 	    tempstring = "tOne";
@@ -952,7 +952,7 @@ private void downloader_ScoreTableCompleted(object sender, OpenReadCompletedEven
             xmlReader.ReadEndElement();
 
             xmlReader.ReadStartElement("tExtra");
-            int extra2 = xmlReader.ReadContentAsInt();
+            xmlReader.ReadContentAsInt();
             xmlReader.ReadEndElement();
 
 		xmlReader.ReadEndElement();

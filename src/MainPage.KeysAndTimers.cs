@@ -67,7 +67,7 @@ namespace Webgame
             else if (e.Key == Key.X || e.Key == Key.Z || e.Key == Key.Left || e.Key == Key.Right)
             {
                 boosty = -105;
-                Canvas.SetTop(ship.BoostPic, -105);
+                Canvas.SetTop(ship.BoostPic, boosty);
                 shipframe = 0;
                 boostchange = true;
                 now = DateTime.Now;

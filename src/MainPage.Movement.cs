@@ -289,11 +289,11 @@ namespace Webgame
                 boostflag = random.Next(0, 2);
                 if (boostflag == 0)
                 {
-                    BaddieSurface.Children[index].SetValue(WidthProperty, (double)(38));
+                    BaddieSurface.Children[index].SetValue(WidthProperty, 38.0);
                 }
                 else
                 {
-                    BaddieSurface.Children[index].SetValue(WidthProperty, (double)(59));
+                    BaddieSurface.Children[index].SetValue(WidthProperty, 59.0);
                 }
                 if (x < -35)
                 {  //get 0 star - baddie left range
@@ -403,7 +403,7 @@ namespace Webgame
                 if (boostchange == true)
                 {
                     boosty = 0;
-                    Canvas.SetTop(ship.BoostPic, 0);
+                    Canvas.SetTop(ship.BoostPic, boosty);
                     shipframe = 0;
                     boostchange = false;
                 }
@@ -421,7 +421,7 @@ namespace Webgame
                 if (boostchange == true)
                 {
                     boosty = -210;
-                    Canvas.SetTop(ship.BoostPic, -210);
+                    Canvas.SetTop(ship.BoostPic, boosty);
                     shipframe = 0;
                     boostchange = false;
                 }

@@ -14,7 +14,7 @@ namespace Webgame
             now = DateTime.Now;
             for (int i = this.NastieSurface.Children.Count - 1; i > -1; i--)
             {
-                double x = System.Windows.Controls.Canvas.GetLeft(NastieSurface.Children[i]);
+                double x = Canvas.GetLeft(NastieSurface.Children[i]);
                 double y = Canvas.GetTop(NastieSurface.Children[i]);
                 elapsed = now - nStartMove[i];
                 if (elapsed.TotalMilliseconds > nEndMove[i])

@@ -13,7 +13,7 @@ namespace Webgame
     {
         private void surfaction()
         {
-            movedistance = loopelapsed.TotalMilliseconds * (double)0.06;
+            movedistance = loopelapsed.TotalMilliseconds * 0.06;
 
             double sfx;
             double sfy;
@@ -23,14 +23,14 @@ namespace Webgame
             for (int z = SurfSurface.Children.Count - 1; z > -1; z--)
             {
 
-                sfx = (double)Canvas.GetLeft((UIElement)SurfSurface.Children[z]);
-                sfy = (double)Canvas.GetTop((UIElement)SurfSurface.Children[z]);
+                sfx = Canvas.GetLeft(SurfSurface.Children[z]);
+                sfy = Canvas.GetTop(SurfSurface.Children[z]);
 
 
                 // check aginst ship for firing
-                if (sfx > (double)-30 && sfx < (double)930)
+                if (sfx > -30 && sfx < 930)
                 {
-                    if (sfy > (double)-30 && sfy < (double)430)
+                    if (sfy > -30 && sfy < 430)
                     {
                         a = shipx + 35 - sfx;
                         b = shipy + 6 - sfy;
@@ -44,7 +44,7 @@ namespace Webgame
                         now = DateTime.Now;
                         elapsed = now - surffire[z];
 
-                        if (c < (double)250 && SurfFireSurface.Children.Count < 50 && elapsed.TotalMilliseconds > 170)
+                        if (c < 250 && SurfFireSurface.Children.Count < 50 && elapsed.TotalMilliseconds > 170)
                         {
                             SurfFireSurface.Visibility = Visibility.Visible;
 
@@ -55,8 +55,8 @@ namespace Webgame
                             my = shipy + 2 - sfy;
                             angle = Math.Atan2(my, mx);
 
-                            sfX[SurfFireSurface.Children.Count - 1] = Math.Cos(angle) * (double)(6 - 2);
-                            sfY[SurfFireSurface.Children.Count - 1] = Math.Sin(angle) * (double)(6 - 2);
+                            sfX[SurfFireSurface.Children.Count - 1] = Math.Cos(angle) * 4;
+                            sfY[SurfFireSurface.Children.Count - 1] = Math.Sin(angle) * 4;
 
                             surffire[z] = DateTime.Now;
 
@@ -68,11 +68,11 @@ namespace Webgame
 
 
 
-                Canvas.SetLeft((UIElement)SurfSurface.Children[z], sfx + movedistance * sfHDirect[z]);
+                Canvas.SetLeft(SurfSurface.Children[z], sfx + movedistance * sfHDirect[z]);
                 if (sfAcelMove[z] == 1)
                 {
                     sfHeightMove[z] -= sfwave[z];
-                    if (sfHeightMove[z] <= (double)0.01)
+                    if (sfHeightMove[z] <= 0.01)
                     {
                         sfAcelMove[z] = 2;
                         if (sfVDirect[z] == 1)
@@ -93,7 +93,7 @@ namespace Webgame
                         sfAcelMove[z] = 1;
                     }
                 }
-                Canvas.SetTop((UIElement)SurfSurface.Children[z], sfy + sfVDirect[z] * (movedistance * sfHeightMove[z]));
+                Canvas.SetTop(SurfSurface.Children[z], sfy + sfVDirect[z] * (movedistance * sfHeightMove[z]));
 
 
 
@@ -134,7 +134,7 @@ namespace Webgame
                         SurfSurface.Children.Add(moresurf);
                     }
                 }
-                else if (sfx > (double)1100)
+                else if (sfx > 1100)
                 {
                     sfHealth[SurfSurface.Children.Count] = sfHealth[z];
                     sfHeightMove[SurfSurface.Children.Count] = sfHeightMove[z];
@@ -174,9 +174,9 @@ namespace Webgame
                     hit = false;
                     for (int zz = MissleSurface.Children.Count - 1; zz > -1; zz--)
                     {
-                        if (((double)Canvas.GetLeft(MissleSurface.Children[zz])) - sfx >= -25 && ((double)Canvas.GetLeft(MissleSurface.Children[zz])) - sfx <= 40)
+                        if (Canvas.GetLeft(MissleSurface.Children[zz]) - sfx >= -25 && Canvas.GetLeft(MissleSurface.Children[zz]) - sfx <= 40)
                         {
-                            if (((double)Canvas.GetTop(MissleSurface.Children[zz])) - sfy >= -2 && ((double)Canvas.GetTop(MissleSurface.Children[zz])) - sfy <= 29)
+                            if (Canvas.GetTop(MissleSurface.Children[zz]) - sfy >= -2 && Canvas.GetTop(MissleSurface.Children[zz]) - sfy <= 29)
                             {
                                 Canvas.SetLeft(ExplosionSurface, sfx - 25);
                                 Canvas.SetTop(ExplosionSurface, sfy - 25);
@@ -209,9 +209,9 @@ namespace Webgame
 
                     for (int zz = BadMissleSurface.Children.Count - 1; zz > -1; zz--)
                     {
-                        if (((double)Canvas.GetLeft(BadMissleSurface.Children[zz])) - sfx <= 30 && ((double)Canvas.GetLeft(BadMissleSurface.Children[zz])) - sfx >= -5)
+                        if (Canvas.GetLeft(BadMissleSurface.Children[zz]) - sfx <= 30 && Canvas.GetLeft(BadMissleSurface.Children[zz]) - sfx >= -5)
                         {
-                            if (((double)Canvas.GetTop(BadMissleSurface.Children[zz])) - sfy >= -7 && ((double)Canvas.GetTop(BadMissleSurface.Children[zz])) - sfy <= 30)
+                            if (Canvas.GetTop(BadMissleSurface.Children[zz]) - sfy >= -7 && Canvas.GetTop(BadMissleSurface.Children[zz]) - sfy <= 30)
                             {
                                 Canvas.SetLeft(ExplosionSurface, sfx - 25);
                                 Canvas.SetTop(ExplosionSurface, sfy - 25);
@@ -256,10 +256,10 @@ namespace Webgame
             {
                 for (int p = SurfFireSurface.Children.Count - 1; p > -1; p--)
                 {
-                    sfx = (double)Canvas.GetLeft((UIElement)SurfFireSurface.Children[p]);
-                    sfy = (double)Canvas.GetTop((UIElement)SurfFireSurface.Children[p]);
-                    Canvas.SetLeft((UIElement)SurfFireSurface.Children[p], sfx + sfX[p] * movedistance);
-                    Canvas.SetTop((UIElement)SurfFireSurface.Children[p], sfy + sfY[p] * movedistance);
+                    sfx = Canvas.GetLeft(SurfFireSurface.Children[p]);
+                    sfy = Canvas.GetTop(SurfFireSurface.Children[p]);
+                    Canvas.SetLeft(SurfFireSurface.Children[p], sfx + sfX[p] * movedistance);
+                    Canvas.SetTop(SurfFireSurface.Children[p], sfy + sfY[p] * movedistance);
 
                     if (sfx < -30 || sfx > 930 || sfy < -30 || sfy > 430)
                     {
@@ -273,7 +273,7 @@ namespace Webgame
 
                         if (SurfFireSurface.Children.Count == 0) SurfFireSurface.Visibility = Visibility.Collapsed;
                     }
-                    else if (sfx >= (double)shipx + 5 && sfx <= (double)shipx + 85 && sfy >= (double)shipy && sfy <= (double)shipy + 25)
+                    else if (sfx >= shipx + 5 && sfx <= shipx + 85 && sfy >= shipy && sfy <= shipy + 25)
                     {
                         for (int pp = p; pp < SurfFireSurface.Children.Count; pp++)
                         {
@@ -327,7 +327,7 @@ namespace Webgame
                 surffire[a] = surffire[a + 1];
             }
 
-            add_minstar((double)Canvas.GetLeft(SurfSurface.Children[number]) + 10, (double)Canvas.GetTop(SurfSurface.Children[number]) + 10);
+            add_minstar(Canvas.GetLeft(SurfSurface.Children[number]) + 10, Canvas.GetTop(SurfSurface.Children[number]) + 10);
             SurfSurface.Children.Remove(SurfSurface.Children[number]);
             multi += 1;
             multibox.Text = multi.ToString();

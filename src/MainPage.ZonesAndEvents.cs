@@ -176,9 +176,6 @@ namespace Webgame
 
         private void leveltext(int part1)
         {
-            double l = baddiepop;
-            l = l * 2; 
-            int r = (int)Math.Round(l);
             line1.Text = "Zone " + (level + 1);
             line3.Text = "Oxygen Bonus: " + baddiepop + "secs";
             line2.Text = "Zone Bonus: " + part1;
@@ -211,7 +208,7 @@ namespace Webgame
             {
                 if (MeteorSurface.Children.Count == 0)
                 {
-                    MeteorSurface.Visibility = System.Windows.Visibility.Collapsed;
+                    MeteorSurface.Visibility = Visibility.Collapsed;
                     m = false;
                     return;
                 }
@@ -233,7 +230,7 @@ namespace Webgame
                     if (meteoryvalue > 360) //if meteor has hit the bottom of the game area, explode
                     {
                         sound(33);
-                        MeteorExplosionSurface.Visibility = System.Windows.Visibility.Visible;
+                        MeteorExplosionSurface.Visibility = Visibility.Visible;
                         Canvas.SetLeft(MeteorExplosionSurface, meteorxvalue - 150);
                         Canvas.SetTop(MeteorExplosionSurface, meteoryvalue - 110);
                         meteorStoryboard.Begin();
@@ -249,7 +246,7 @@ namespace Webgame
                                 {
                                     Canvas.SetLeft(MeteorExplosionSurface2, meteorxvalue - 150); //since colided setup for an explosion (left x,top ,y)
                                     Canvas.SetTop(MeteorExplosionSurface2, meteoryvalue - 110);
-                                    MeteorExplosionSurface2.Visibility = System.Windows.Visibility.Visible;
+                                    MeteorExplosionSurface2.Visibility = Visibility.Visible;
                                     meteorStoryboard2.Begin();
                                     MeteorSurface.Children.Remove(MeteorSurface.Children[i]); //remove the meteor from meteorsurface
                                     if (GlobalVariable.shields == false)
@@ -274,7 +271,7 @@ namespace Webgame
                                         {
                                             Canvas.SetLeft(MeteorExplosionSurface2, meteorxvalue - 145); //since colided setup for an explosion (left x,top ,y)
                                             Canvas.SetTop(MeteorExplosionSurface2, meteoryvalue - 115);
-                                            MeteorExplosionSurface2.Visibility = System.Windows.Visibility.Visible;
+                                            MeteorExplosionSurface2.Visibility = Visibility.Visible;
                                             meteorStoryboard2.Begin();
                                             sound(34);
                                             BaddieSurface.Children.Remove(BaddieSurface.Children[j]); //remove both the baddie and meteor from both surfaces
@@ -294,12 +291,12 @@ namespace Webgame
 
         private void meteorStoryboard2_Completed(object sender, EventArgs e) //when the ship explosion is completed, make it invisible again
         {
-            MeteorExplosionSurface2.Visibility = System.Windows.Visibility.Collapsed;
+            MeteorExplosionSurface2.Visibility = Visibility.Collapsed;
         }
 
         private void meteorStoryboard_Completed(object sender, EventArgs e) //when the meteor explosion (on the ground) is completed, make it invisible again
         {
-            MeteorExplosionSurface.Visibility = System.Windows.Visibility.Collapsed;
+            MeteorExplosionSurface.Visibility = Visibility.Collapsed;
         }
 
         private void Random_Event()
@@ -315,7 +312,7 @@ namespace Webgame
                     lastmeteor = DateTime.Now;
                     droptime = 1000;
                     special = true;
-                    MeteorSurface.Visibility = System.Windows.Visibility.Visible;
+                    MeteorSurface.Visibility = Visibility.Visible;
                     break;
                 case 2:
                     add_nastie();
@@ -377,7 +374,7 @@ namespace Webgame
 
                 Surfer bob = new Surfer(startx, sfLevel[SurfSurface.Children.Count], direction);
                 SurfSurface.Children.Add(bob);
-                SurfSurface.Visibility = System.Windows.Visibility.Visible;
+                SurfSurface.Visibility = Visibility.Visible;
                 special = true;
                 surf = true;
             }
@@ -387,8 +384,8 @@ namespace Webgame
         {
             if (NastieSurface.Children.Count < 4)
             {
-                NastieSurface.Visibility = System.Windows.Visibility.Visible;
-                NastMissleSurface.Visibility = System.Windows.Visibility.Visible;
+                NastieSurface.Visibility = Visibility.Visible;
+                NastMissleSurface.Visibility = Visibility.Visible;
                 sound(23);
                 int type = random.Next(1, 3);
                 nType[NastieSurface.Children.Count] = type;

@@ -209,7 +209,7 @@ namespace Webgame
             score = 0; olight = false; slight = false; multi = 1; bonusx = 0; bonusy = 0; bonuscount = 20;
             mincolour = 1; angels = 0; timebonus = 0; finaltime = 0; finalacur = 0; deadbada = 0; deadbadb = 0; deadbadc = 0; deadbadd = 0;
             shots = 0; finalkill = 0; baddiepop = 1; killtarget = 4; twinfire = 0; triplefire = 0;
-            prevshots = 0; prevkills = 0; smartbombs = 2;
+            smartbombs = 2;
             shower = 0;
             GlobalVariable.shields = false;
             shieldstrength = 224;
@@ -279,11 +279,6 @@ namespace Webgame
                 BaddieSurface.Children.Remove(BaddieSurface.Children[0]);
                 score = score + (multi * 100);
             }
-            prevkills = deadbadc + deadbadd - prevkills;
-            prevshots = shots - prevshots;
-            double p = killtarget;
-            double mkeadd = prevshots + prevkills;
-            double pp = 100 * (p / mkeadd);
             if (zonebonus < 0) { zonebonus = 0; }
             score = score + zonebonus;
             update_score();
@@ -302,13 +297,10 @@ namespace Webgame
             if (level > 24) { badmove = 0.073; }
             else
             {
-                p = level;
-                badmove = 0.05 + (p * 0.00092);
+                badmove = 0.05 + (level * 0.00092);
             }
             zonebonus = 8000 + (level * 1500);
             mincolour = random.Next(1, 13); //colourful
-            prevkills = deadbadc + deadbadd;
-            prevshots = shots;
             baddielevelpositions();
         }
 
