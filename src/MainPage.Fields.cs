@@ -14,7 +14,7 @@ namespace Webgame
         KeyHandler keyHandler;
         int shipframe = 1;//indicate ship frame
         int droptime = 0;
-        int endflag = 0;//for end game - 0 xml request 1 start 2 playing 3 dead, 4 name 5 table
+        int endflag = 0;//why the game ended: 0 still playing, 1 oxygen out, 2 shields gone, 3 self destructed
 
         bool mute = false;//case to check mute button
         bool auto = false;//case to check auto button
@@ -35,7 +35,7 @@ namespace Webgame
         int timebonus = 0;
         double movedistance = 0;
         double badmove=0;
-        int day;//for the splash screen
+        int day;//day of the year of today's score table
         int lostbad = 0;
         int maxmulti = 0;
         int usedbombs = 0;
@@ -62,17 +62,17 @@ namespace Webgame
         DateTime rndevent;//random event timer
 
         DateTime firetime;//for continual fire
-        int PlayCount = 0;//for caching in explosion and particle sounds
-        bool boobymeu = false;//temp render for various levels
+        int PlayCount = 0;//games started with sound on; after four, the refresh notice replaces Start
+        bool boobymeu = false;//baddies follow the ship's height
         bool meu = false;
-        int boostflag = 0;//cond for if boost
+        int boostflag = 0;//picks each baddie's width in a frame
 
         bool tableview = false;
-        double phyx = 0;//temp fire storyboards target... getting the turret positions
+        double phyx = 0;//the ship's drift once the movement keys are released
         double phyy = 0;
-        int BacFire = 0;//for starting the BacFire music
-        double a, b, c;//ellipse boobies
+        int BacFire = 0;//back fire shots left
+        double a, b, c;//distance to the ship: its two legs and the straight line
   
-    }//END CLASS INDEX
+    }
 
 }
