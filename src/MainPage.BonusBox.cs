@@ -361,7 +361,7 @@ namespace Webgame {
                     lastmeteor = DateTime.Now;
                     droptime = 1000;
                     MeteorSurface.Visibility = Visibility.Visible;
-                    m = true;
+                    meteors = true;
                     special = true;
                     break;
                 case 28:
@@ -451,18 +451,18 @@ namespace Webgame {
                         textfun.Begin();
 
                         for (int j = 0; j < 2; j++) {
-                            int z, x;
+                            int y, x;
                             if (j == 0) {
-                                x = 50; z = 50;
+                                x = 50; y = 50;
                             }
                             else {
-                                x = 810; z = 50;
+                                x = 810; y = 50;
                             }
-                            Cluster newcluster = new Cluster(x, z);
+                            Cluster newcluster = new Cluster(x, y);
                             ClusterSurface.Children.Add(newcluster);
                             movedistance = loopelapsed.TotalMilliseconds * 0.09;
                             double dX = (shipx - x) + 75;
-                            double dY = (shipy - z) + 2;
+                            double dY = (shipy - y) + 2;
                             double theta = Math.Atan2(dY, dX);
                             cX[ClusterSurface.Children.Count - 1] = Math.Cos(theta);
                             cY[ClusterSurface.Children.Count - 1] = Math.Sin(theta);
@@ -470,7 +470,7 @@ namespace Webgame {
                             cStartMove[ClusterSurface.Children.Count - 1] = DateTime.Now;
                             ClusterSurface.Visibility = Visibility.Visible;
                             Canvas.SetLeft(ExplosionSurface4, x - 20);
-                            Canvas.SetTop(ExplosionSurface4, z - 20);
+                            Canvas.SetTop(ExplosionSurface4, y - 20);
                             myBrush.Color = Colors.Black;
                             myBrush2.Color = Colors.White;
                             e4pathy2.Stroke = myBrush2;

@@ -131,7 +131,7 @@ namespace Webgame
                      {
                          sound(48);
                      }
-                    deadbadc++;
+                    ramkills++;
                 }
                 else
                 {
@@ -147,7 +147,7 @@ namespace Webgame
                                 score += multi * (100 + level * 50); multi++;
                                 update_score();
                                 multibox.Text = multi.ToString();
-                                deadbada++;
+                                shotkills++;
                                 if (multi > maxmulti) maxmulti = multi;
                                 j = 0;
                                 hit = true;
@@ -168,7 +168,7 @@ namespace Webgame
                                     score += multi * 100; 
 
                                     update_score();
-                                    deadbadb++;
+                                    crossfirekills++;
                                     j = 0;
                                     hit = true;
                                 }
@@ -196,7 +196,7 @@ namespace Webgame
                                     score += multi * 100;
 
                                     update_score();
-                                    deadbadb++;
+                                    crossfirekills++;
                                     j = 0;
                                 }
                             }
@@ -290,7 +290,7 @@ namespace Webgame
                     {
                         sound(48);
                     }
-                    deadbadc++;
+                    ramkills++;
 
                 }
                 else
@@ -307,7 +307,7 @@ namespace Webgame
                                 score += multi * (100 + level * 50); multi++;
                                 update_score();
                                 multibox.Text = multi.ToString();
-                                deadbada++;
+                                shotkills++;
                                 if (multi > maxmulti) maxmulti = multi;
                                 j = 0;
                                 hit = true;
@@ -328,7 +328,7 @@ namespace Webgame
                                     score += multi * 100; 
 
                                     update_score();
-                                    deadbadb++;
+                                    crossfirekills++;
                                     j = 0;
                                     hit = true;
                                 }
@@ -357,7 +357,7 @@ namespace Webgame
                                     score += multi * 100;
 
                                     update_score();
-                                    deadbadb++;
+                                    crossfirekills++;
                                     j = 0;
                                 }
                             }

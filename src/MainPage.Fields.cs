@@ -23,10 +23,10 @@ namespace Webgame
         int bonusy;
         int finaltime = 0;
         int finalacur = 0;
-        int deadbada = 0;
-        int deadbadb = 0;
-        int deadbadc = 0;
-        int deadbadd = 0;
+        int shotkills = 0;
+        int crossfirekills = 0;
+        int ramkills = 0;
+        int bombkills = 0;
         int shots = 0;
         int finalkill = 0;
         int angels = 0;

@@ -15,7 +15,7 @@ namespace Webgame
         private bool shoot = true;
         private bool bomb = true;
         private bool boostchange = true;
-        private bool m = false;
+        private bool meteors = false;
         private Random random = new Random();
         private int enterscore = 999999999;
         private bool olight = false;
@@ -414,7 +414,7 @@ namespace Webgame
             {
                 nastieaction();
             }
-            if (m == true)
+            if (meteors == true)
             {
                 meteoraction();
             }
@@ -427,7 +427,7 @@ namespace Webgame
                 surfaction();
             }
 
-            if ((Clust == false) && (mClust == false) && (mmClust == false) && (Nast == false) && (m == false) && (MinSt == false) && (boobymeu == false) && (surf == false))
+            if ((Clust == false) && (mClust == false) && (mmClust == false) && (Nast == false) && (meteors == false) && (MinSt == false) && (boobymeu == false) && (surf == false))
             {
                 special = false;
             }

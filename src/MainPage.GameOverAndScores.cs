@@ -28,7 +28,7 @@ namespace Webgame
                 removeSurfer(i);
                 score += multi * 100;
                 multi++;
-		deadbadd++;
+		bombkills++;
                 i--;
             }
 
@@ -38,7 +38,7 @@ namespace Webgame
                 microhit(i);
 		score += multi * 100;
                 multi++;
-		deadbadd++;
+		bombkills++;
                 i--;
             }
 
@@ -48,7 +48,7 @@ namespace Webgame
                 minihit(i);
 		score += multi * 100;
                 multi++;
-		deadbadd++;
+		bombkills++;
                 i--;
             }
 
@@ -58,7 +58,7 @@ namespace Webgame
                 clusterhit(i);
 		score += multi * 100;
                 multi++;
-		deadbadd++;
+		bombkills++;
                 i--;
             }
 
@@ -73,7 +73,7 @@ namespace Webgame
 		score += multi * 100;
                 multi++;
 		badlevel++;
-		deadbadd++;
+		bombkills++;
                 i--;
             }
 
@@ -130,7 +130,7 @@ namespace Webgame
 
 		score += multi * 100;
                 multi++;
-		deadbadd++;
+		bombkills++;
                 i--;
             }
 
@@ -286,14 +286,14 @@ namespace Webgame
                 scorebox.Text = score.ToString();
 	        bonustxtbox.Text = "0";
 
-	        finalkill = deadbada + deadbadb + deadbadc + deadbadd;
+	        finalkill = shotkills + crossfirekills + ramkills + bombkills;
 
                 finalacur = 0;
 
-                if (deadbada > 0)
+                if (shotkills > 0)
                 {
                     //accuracy is killed/shots
-                    double d1 = deadbada;
+                    double d1 = shotkills;
                     double d2 = shots;
                     double d3 = 100 * (d1/d2);
 
@@ -511,15 +511,15 @@ namespace Webgame
                 i--;
             }
 
-int tautotemp;
+int autoflag;
 
 		if (auto == true)
 		{
-		tautotemp = 1;
+		autoflag = 1;
 		}
 		else
 		{
-		tautotemp = 0;
+		autoflag = 0;
 		}
 
 	        scorearray[j] = score;
@@ -530,7 +530,7 @@ int tautotemp;
 	        acurarray[j] = finalacur;
 	        escapearray[j] = lostbad;
 	        shotsarray[j] = shots;
-autoarray[j]=tautotemp;
+autoarray[j]=autoflag;
 	        multiarray[j] = maxmulti;
 	        bombarray[j] = usedbombs;
 	        blockarray[j] = mysteryboxes;
@@ -703,15 +703,15 @@ autoarray[j]=tautotemp;
                 i--;
             }
 
-int tautotemp;
+int autoflag;
 
 		if (auto == true)
 		{
-		tautotemp = 1;
+		autoflag = 1;
 		}
 		else
 		{
-		tautotemp = 0;
+		autoflag = 0;
 		}
 
 	        tscorearray[j] = score;
@@ -722,7 +722,7 @@ int tautotemp;
 	        tacurarray[j] = finalacur;
 	        tescapearray[j] = lostbad;
 	        tshotsarray[j] = shots;
-tautoarray[j]=tautotemp;
+tautoarray[j]=autoflag;
 	        tmultiarray[j] = maxmulti;
 	        tbombarray[j] = usedbombs;
 	        tblockarray[j] = mysteryboxes;

@@ -204,11 +204,11 @@ private void AnimateShip()
                 bonusy = random.Next(20, 380);
                 Canvas.SetLeft(BonusArrive, bonusx - 87.5);
                 Canvas.SetTop(BonusArrive, bonusy - 87.5);
-                Bonus b2 = new Bonus(bonusx, bonusy);
+                Bonus box = new Bonus(bonusx, bonusy);
                 Bonusboard.Begin();
                 BonusArrive.Visibility = Visibility.Visible;
                 BonusSurface.Visibility = Visibility.Visible;
-                BonusSurface.Children.Add(b2);
+                BonusSurface.Children.Add(box);
             }
             else
             {

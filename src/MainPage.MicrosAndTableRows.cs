@@ -65,7 +65,7 @@ namespace Webgame
                     {
                         sound(48);
                     }
-                    deadbadc++;
+                    ramkills++;
                 }
                 else
                 {
@@ -84,7 +84,7 @@ namespace Webgame
                                 multi++;
                                 update_score();
                                 multibox.Text = multi.ToString();
-                                deadbada++;
+                                shotkills++;
                                 if (multi > maxmulti) maxmulti = multi;
                                 j = 0;
                                 hit = true;
@@ -105,7 +105,7 @@ namespace Webgame
                                     microhit(i);
                                     score += multi * 100;
                                     update_score();
-                                    deadbadb++;
+                                    crossfirekills++;
                                     j = 0;
                                 }
                             }

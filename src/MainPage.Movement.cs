@@ -64,7 +64,7 @@ namespace Webgame
                                 multi++;
                                 update_score();
                                 multibox.Text = multi.ToString();
-                                deadbada++;
+                                shotkills++;
                                 if (multi > maxmulti) maxmulti = multi;
                                 badlevel++;
                                 j = 0;   //stops further checking for hit on this missle
@@ -91,8 +91,8 @@ namespace Webgame
 
                 if (BadMissleSurface.Children.Count < 8 && (double)BadMissleSurface.Children[index].GetValue(ActualWidthProperty) == 23)
                 {  //let it fire from 4 barrels
-                    Particle P3 = new Particle((x + random.Next(23, 45)), (y + random.Next(2, 4)));
-                    ParticSurface2.Children.Add(P3);
+                    Particle particle = new Particle((x + random.Next(23, 45)), (y + random.Next(2, 4)));
+                    ParticSurface2.Children.Add(particle);
                 }
 
                 if (x < -10)
@@ -146,7 +146,7 @@ namespace Webgame
                                     sound(5);  //sound #5 - bad missle hit enemy
                                     score += 100 * multi;
                                     update_score();
-                                    deadbadb++;
+                                    crossfirekills++;
                                     badlevel++;
                                     j = 0;
                                     if (badlevel < killtarget) { }
@@ -187,30 +187,30 @@ namespace Webgame
             movedistance = loopelapsed.TotalMilliseconds * 0.04;
             for (int j = MinstarSurface.Children.Count - 1; j > -1; j--)
             {
-                double threatx = Canvas.GetLeft(MinstarSurface.Children[j]);
-                double threaty = Canvas.GetTop(MinstarSurface.Children[j]);
-                a = (shipx + 35) - threatx;
-                b = (shipy + 6) - threaty;
+                double starx = Canvas.GetLeft(MinstarSurface.Children[j]);
+                double stary = Canvas.GetTop(MinstarSurface.Children[j]);
+                a = (shipx + 35) - starx;
+                b = (shipy + 6) - stary;
                 a = a * a;  //distance check
                 b = b * b;
                 a = a + b;
                 c = Math.Sqrt(a);
                 if (c <= 120)
                 {
-                    double smellyangle = Math.Atan2(shipy + 10 - threaty, shipx + 35 - threatx);
+                    double angle = Math.Atan2(shipy + 10 - stary, shipx + 35 - starx);
                     c = 12.1 - c / 10;
-                    double ccosine = 0.6 * c * Math.Cos(smellyangle);
-                    double csine = 0.45 * c * Math.Sin(smellyangle);
-                    Canvas.SetTop(MinstarSurface.Children[j], threaty - (movedistance * csine));
-                    Canvas.SetLeft(MinstarSurface.Children[j], threatx - (movedistance * ccosine));
+                    double ccosine = 0.6 * c * Math.Cos(angle);
+                    double csine = 0.45 * c * Math.Sin(angle);
+                    Canvas.SetTop(MinstarSurface.Children[j], stary - (movedistance * csine));
+                    Canvas.SetLeft(MinstarSurface.Children[j], starx - (movedistance * ccosine));
 
                     //check for minstar hit with ship
-                    if (threatx + 10 >= shipx && threatx <= shipx + 85)
+                    if (starx + 10 >= shipx && starx <= shipx + 85)
                     {
-                        if (threaty >= shipy - 7 && threaty <= shipy + 25)
+                        if (stary >= shipy - 7 && stary <= shipy + 25)
                         {
-                            Canvas.SetLeft(MiniExplosionSurface, threatx);
-                            Canvas.SetTop(MiniExplosionSurface, threaty);
+                            Canvas.SetLeft(MiniExplosionSurface, starx);
+                            Canvas.SetTop(MiniExplosionSurface, stary);
 
                             if ((double)MinstarSurface.Children[j].GetValue(ActualWidthProperty) == 20)
                             {
@@ -247,14 +247,14 @@ namespace Webgame
 
                     if ((double)MinstarSurface.Children[j].GetValue(ActualWidthProperty) == 20)
                     {  //go up
-                        Canvas.SetTop(MinstarSurface.Children[j], threaty - (movedistance / 4));
+                        Canvas.SetTop(MinstarSurface.Children[j], stary - (movedistance / 4));
                     }
                     else
                     {  //go down
-                        Canvas.SetTop(MinstarSurface.Children[j], threaty + (movedistance / 4));
+                        Canvas.SetTop(MinstarSurface.Children[j], stary + (movedistance / 4));
                     }
-                    Canvas.SetLeft(MinstarSurface.Children[j], threatx - movedistance);
-                    if (threatx < -9 || threaty < -9 || threaty > 400)
+                    Canvas.SetLeft(MinstarSurface.Children[j], starx - movedistance);
+                    if (starx < -9 || stary < -9 || stary > 400)
                     {
                         MinstarSurface.Children.Remove(MinstarSurface.Children[j]);
                         if (MinstarSurface.Children.Count == 0)
@@ -336,7 +336,7 @@ namespace Webgame
                                 sound(8);
                             }
 
-                            deadbadc++;
+                            ramkills++;
                             badlevel++;
                             gameLength += 1.5;
                             score += 100 * multi;

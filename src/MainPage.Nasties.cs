@@ -40,8 +40,8 @@ namespace Webgame
                         this.MiniExplosionSurface.Visibility = Visibility.Visible;
                         MiniExpStoryboard.Begin();
                         sound(35);
-                        NastieMissle mne = new NastieMissle(x + 15, y + 15, nType[i]);
-                        this.NastMissleSurface.Children.Add(mne);
+                        NastieMissle nmissle = new NastieMissle(x + 15, y + 15, nType[i]);
+                        this.NastMissleSurface.Children.Add(nmissle);
                         double dx = (shipx + 30) - x;
                         double dy = (shipy + 2) - y;
                         double a = Math.Atan2(dy, dx);
@@ -152,19 +152,19 @@ namespace Webgame
                             }
                             else
                             {
-                                int shippy = random.Next(200, 820);
-                                int shipyy = random.Next(40, 340);
+                                int warpx = random.Next(200, 820);
+                                int warpy = random.Next(40, 340);
                                 this.WarpSurface.Visibility = Visibility.Visible;
-                                Warpline wl1 = new Warpline(x + 29, y + 20, shippy + 29, shipyy);
+                                Warpline wl1 = new Warpline(x + 29, y + 20, warpx + 29, warpy);
                                 this.WarpSurface.Children.Add(wl1);
-                                Warpline wl2 = new Warpline(x + 29, y + 20, shippy + 29, shipyy + 40);
+                                Warpline wl2 = new Warpline(x + 29, y + 20, warpx + 29, warpy + 40);
                                 this.WarpSurface.Children.Add(wl2);
-                                Warpline wl3 = new Warpline(x + 29, y + 20, shippy + 58, shipyy + 20);
+                                Warpline wl3 = new Warpline(x + 29, y + 20, warpx + 58, warpy + 20);
                                 this.WarpSurface.Children.Add(wl3);
-                                Warpline wl4 = new Warpline(x + 29, y + 20, shippy, shipyy + 20);
+                                Warpline wl4 = new Warpline(x + 29, y + 20, warpx, warpy + 20);
                                 this.WarpSurface.Children.Add(wl4);
-                                Canvas.SetTop(NastieSurface.Children[i], shipyy);
-                                Canvas.SetLeft(NastieSurface.Children[i], shippy);
+                                Canvas.SetTop(NastieSurface.Children[i], warpy);
+                                Canvas.SetLeft(NastieSurface.Children[i], warpx);
                             }
                         }
                         else
@@ -180,19 +180,19 @@ namespace Webgame
                                 score -= 1000;
                                 update_score();
                             }
-                            int shippy = random.Next(200, 820);
-                            int shipyy = random.Next(40, 340);
+                            int warpx = random.Next(200, 820);
+                            int warpy = random.Next(40, 340);
                             this.WarpSurface.Visibility = Visibility.Visible;
-                            Warpline wl1 = new Warpline(x + 29, y + 20, shippy + 29, shipyy);
+                            Warpline wl1 = new Warpline(x + 29, y + 20, warpx + 29, warpy);
                             this.WarpSurface.Children.Add(wl1);
-                            Warpline wl2 = new Warpline(x + 29, y + 20, shippy + 29, shipyy + 40);
+                            Warpline wl2 = new Warpline(x + 29, y + 20, warpx + 29, warpy + 40);
                             this.WarpSurface.Children.Add(wl2);
-                            Warpline wl3 = new Warpline(x + 29, y + 20, shippy + 58, shipyy + 20);
+                            Warpline wl3 = new Warpline(x + 29, y + 20, warpx + 58, warpy + 20);
                             this.WarpSurface.Children.Add(wl3);
-                            Warpline wl4 = new Warpline(x + 29, y + 20, shippy, shipyy + 20);
+                            Warpline wl4 = new Warpline(x + 29, y + 20, warpx, warpy + 20);
                             this.WarpSurface.Children.Add(wl4);
-                            Canvas.SetTop(NastieSurface.Children[i], shipyy);
-                            Canvas.SetLeft(NastieSurface.Children[i], shippy);
+                            Canvas.SetTop(NastieSurface.Children[i], warpy);
+                            Canvas.SetLeft(NastieSurface.Children[i], warpx);
                         }
                     }
                 }
@@ -215,7 +215,7 @@ namespace Webgame
                                     score += (multi * 100);
                                     update_score();
                                     multibox.Text = multi.ToString();
-                                    deadbadb++;
+                                    crossfirekills++;
                                     nHitCount[i]++;
                                     if (nHitCount[i] == 1) { sound(24); }
                                     if (nHitCount[i] == 2) { sound(25); }
@@ -247,7 +247,7 @@ namespace Webgame
                                     multi++;
                                     update_score();
                                     multibox.Text = multi.ToString();
-                                    deadbada++;
+                                    shotkills++;
                                     if (multi > maxmulti) maxmulti = multi;
                                     nHitCount[i]++;
                                     if (nHitCount[i] == 1) { sound(24); }
@@ -315,19 +315,19 @@ namespace Webgame
                                     {
                                         sound(36);
                                         // it's a hit
-                                        int shippy = random.Next(200, 820);
-                                        int shipyy = random.Next(40, 340);
+                                        int warpx = random.Next(200, 820);
+                                        int warpy = random.Next(40, 340);
                                         this.WarpSurface.Visibility = Visibility.Visible;
-                                        Warpline wl1 = new Warpline(Canvas.GetLeft(this.BaddieSurface.Children[j]) + 29, Canvas.GetTop(this.BaddieSurface.Children[j]) + 15, shippy + 29, shipyy);
+                                        Warpline wl1 = new Warpline(Canvas.GetLeft(this.BaddieSurface.Children[j]) + 29, Canvas.GetTop(this.BaddieSurface.Children[j]) + 15, warpx + 29, warpy);
                                         this.WarpSurface.Children.Add(wl1);
-                                        Warpline wl2 = new Warpline(Canvas.GetLeft(this.BaddieSurface.Children[j]) + 29, Canvas.GetTop(this.BaddieSurface.Children[j]) + 15, shippy + 29, shipyy + 30);
+                                        Warpline wl2 = new Warpline(Canvas.GetLeft(this.BaddieSurface.Children[j]) + 29, Canvas.GetTop(this.BaddieSurface.Children[j]) + 15, warpx + 29, warpy + 30);
                                         this.WarpSurface.Children.Add(wl2);
-                                        Warpline wl3 = new Warpline(Canvas.GetLeft(this.BaddieSurface.Children[j]) + 29, Canvas.GetTop(this.BaddieSurface.Children[j]) + 15, shippy + 59, shipyy + 15);
+                                        Warpline wl3 = new Warpline(Canvas.GetLeft(this.BaddieSurface.Children[j]) + 29, Canvas.GetTop(this.BaddieSurface.Children[j]) + 15, warpx + 59, warpy + 15);
                                         this.WarpSurface.Children.Add(wl3);
-                                        Warpline wl4 = new Warpline(Canvas.GetLeft(this.BaddieSurface.Children[j]) + 29, Canvas.GetTop(this.BaddieSurface.Children[j]) + 15, shippy, shipyy + 15);
+                                        Warpline wl4 = new Warpline(Canvas.GetLeft(this.BaddieSurface.Children[j]) + 29, Canvas.GetTop(this.BaddieSurface.Children[j]) + 15, warpx, warpy + 15);
                                         this.WarpSurface.Children.Add(wl4);
-                                        Canvas.SetTop(this.BaddieSurface.Children[j], shipyy);
-                                        Canvas.SetLeft(this.BaddieSurface.Children[j], shippy);
+                                        Canvas.SetTop(this.BaddieSurface.Children[j], warpy);
+                                        Canvas.SetLeft(this.BaddieSurface.Children[j], warpx);
                                     }
                                 }
                             }

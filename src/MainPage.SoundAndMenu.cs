@@ -779,13 +779,13 @@ namespace Webgame
 
                 if (sfHDirect[number] == 1)
                 {
-                    Surfer mf = new Surfer(xx, yy, 2);
-                    this.SurfSurface.Children.Add(mf);
+                    Surfer surfer = new Surfer(xx, yy, 2);
+                    this.SurfSurface.Children.Add(surfer);
                 }
                 else
                 {
-                    Surfer mf = new Surfer(xx, yy, 4);
-                    this.SurfSurface.Children.Add(mf);
+                    Surfer surfer = new Surfer(xx, yy, 4);
+                    this.SurfSurface.Children.Add(surfer);
                 }
 
                 for (int i = number; i < this.SurfSurface.Children.Count - 1; i++)

@@ -48,8 +48,8 @@ namespace Webgame
                         {
                             SurfFireSurface.Visibility = Visibility.Visible;
 
-                            SurfFire sfx2 = new SurfFire(sfx + 15, sfy + 15);
-                            SurfFireSurface.Children.Add(sfx2);
+                            SurfFire shot = new SurfFire(sfx + 15, sfy + 15);
+                            SurfFireSurface.Children.Add(shot);
 
                             mx = shipx + 30 - sfx;
                             my = shipy + 2 - sfy;
@@ -200,7 +200,7 @@ namespace Webgame
                                 score += multi * (100 + (level * 50));
                                 update_score();
 
-                                deadbada += 1;
+                                shotkills += 1;
                                 zz = 0;
 
                             }
@@ -235,7 +235,7 @@ namespace Webgame
                                 score += 100 * multi;
                                 update_score();
 
-                                deadbadb += 1;
+                                crossfirekills += 1;
                                 zz = 0;
                             }
                         }

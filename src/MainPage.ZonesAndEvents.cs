@@ -209,7 +209,7 @@ namespace Webgame
                 if (MeteorSurface.Children.Count == 0)
                 {
                     MeteorSurface.Visibility = Visibility.Collapsed;
-                    m = false;
+                    meteors = false;
                     return;
                 }
             }
@@ -308,7 +308,7 @@ namespace Webgame
             { 
             case 1:
                     shower = shower + random.Next(1, 4);
-                    m = true;
+                    meteors = true;
                     lastmeteor = DateTime.Now;
                     droptime = 1000;
                     special = true;
@@ -372,8 +372,8 @@ namespace Webgame
                 sfVDirect[SurfSurface.Children.Count] = verticaldirection;
                 sfAcelMove[SurfSurface.Children.Count] = 1;
 
-                Surfer bob = new Surfer(startx, sfLevel[SurfSurface.Children.Count], direction);
-                SurfSurface.Children.Add(bob);
+                Surfer newsurfer = new Surfer(startx, sfLevel[SurfSurface.Children.Count], direction);
+                SurfSurface.Children.Add(newsurfer);
                 SurfSurface.Visibility = Visibility.Visible;
                 special = true;
                 surf = true;
@@ -392,8 +392,8 @@ namespace Webgame
                 int startx = random.Next(200, 820);
                 int starty = random.Next(40, 340);
 
-                Nastie NAST = new Nastie(startx, starty, type);
-                NastieSurface.Children.Add(NAST);
+                Nastie newnastie = new Nastie(startx, starty, type);
+                NastieSurface.Children.Add(newnastie);
                 nMoveX[NastieSurface.Children.Count - 1] = random.Next(3, 4);
                 nMoveY[NastieSurface.Children.Count - 1] = random.Next(3, 4);
                 nStartMove[NastieSurface.Children.Count - 1] = DateTime.Now;

@@ -205,9 +205,9 @@ namespace Webgame
             bac3x = 1100; bac2x = 100; bac4x = 350; bac5x = 1350;
             BacFire = 0; shipframe = 0; endflag = 0; shoot = true; bomb = true;
             meu = false; boobymeu = false; boostchange = true;
-            m = false; special = false; Clust = false; mClust = false; mmClust = false; MinSt = false; surf = false;
+            meteors = false; special = false; Clust = false; mClust = false; mmClust = false; MinSt = false; surf = false;
             score = 0; olight = false; slight = false; multi = 1; bonusx = 0; bonusy = 0; bonuscount = 20;
-            mincolour = 1; angels = 0; timebonus = 0; finaltime = 0; finalacur = 0; deadbada = 0; deadbadb = 0; deadbadc = 0; deadbadd = 0;
+            mincolour = 1; angels = 0; timebonus = 0; finaltime = 0; finalacur = 0; shotkills = 0; crossfirekills = 0; ramkills = 0; bombkills = 0;
             shots = 0; finalkill = 0; baddiepop = 1; killtarget = 4; twinfire = 0; triplefire = 0;
             smartbombs = 2;
             shower = 0;

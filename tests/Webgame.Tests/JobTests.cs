@@ -119,7 +119,7 @@ namespace Webgame.Tests
                 Assert.Equal(1, game.Field<int>("shots"));
                 game.WaitFor(() => game.Text("multibox") == "2");
                 Assert.Equal("150", game.Text("scorebox"));
-                Assert.Equal(1, game.Field<int>("deadbada"));
+                Assert.Equal(1, game.Field<int>("shotkills"));
             }
         }
 
@@ -146,14 +146,14 @@ namespace Webgame.Tests
                 game.Set("random", Chance.Lowest);
                 game.StartGame();
                 game.Run("press Space");
-                game.WaitFor(() => game.Field<int>("deadbada") == 1);
+                game.WaitFor(() => game.Field<int>("shotkills") == 1);
                 game.FlyTo(50, 11);
                 game.WaitFor(() =>
                 {
                     game.Run("press Space", "wait 250");
                     return game.Field<int>("level") == 2;
                 }, 20000);
-                Assert.Equal(5, game.Field<int>("deadbada") + game.Field<int>("deadbadb") + game.Field<int>("deadbadc"));
+                Assert.Equal(5, game.Field<int>("shotkills") + game.Field<int>("crossfirekills") + game.Field<int>("ramkills"));
                 Assert.Equal(new[] { "Zone 2", "Oxygen Bonus: 1secs", "Shield Bonus: 1%" }, new[] { game.Text("line1"), game.Text("line3"), game.Text("line4") });
                 Assert.StartsWith("Zone Bonus: ", game.Text("line2"));
                 Assert.Equal(8, game.Field<int>("killtarget"));
