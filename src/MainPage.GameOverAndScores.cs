@@ -758,94 +758,94 @@ private void downloader_ScoreTableCompleted(object sender, OpenReadCompletedEven
 
             xmlReader.Read();
             xmlReader.Read();
-            string tempstring = "One";
+            string tag = "One";
 
             for (int i = 1; i < 11; i++)
 	    {
 
 		if (i == 2)
 		{
-		    tempstring = "Two";
+		    tag = "Two";
 		}
 		if (i == 3)
 		{
-		    tempstring = "Three";
+		    tag = "Three";
 		}
 		if (i == 4)
 		{
-		    tempstring = "Four";
+		    tag = "Four";
 		}
 		if (i == 5)
 		{
-		    tempstring = "Five";
+		    tag = "Five";
 		}
 		if (i == 6)
 		{
-		    tempstring = "Six";
+		    tag = "Six";
 		}
 		if (i == 7)
 		{
-		    tempstring = "Seven";
+		    tag = "Seven";
 		}
 		if (i == 8)
 		{
-		    tempstring = "Eight";
+		    tag = "Eight";
 		}
 		if (i == 9)
 		{
-		    tempstring = "Nine";
+		    tag = "Nine";
 		}
 		if (i == 10)
 		{
-		    tempstring = "Ten";
+		    tag = "Ten";
 		}
 
-                   xmlReader.ReadStartElement(tempstring);
+                   xmlReader.ReadStartElement(tag);
                     scorearray[i] = xmlReader.ReadContentAsInt();
                     xmlReader.ReadEndElement();
-                    xmlReader.ReadStartElement(tempstring + "Name");
+                    xmlReader.ReadStartElement(tag + "Name");
                     namearray[i] = xmlReader.ReadContentAsString();
                     xmlReader.ReadEndElement();
-                    xmlReader.ReadStartElement(tempstring + "Zone");
+                    xmlReader.ReadStartElement(tag + "Zone");
                     zonearray[i] = xmlReader.ReadContentAsInt();
                     xmlReader.ReadEndElement();
-                    xmlReader.ReadStartElement(tempstring + "Time");
+                    xmlReader.ReadStartElement(tag + "Time");
                     timearray[i] = xmlReader.ReadContentAsInt();
                     xmlReader.ReadEndElement();
-                    xmlReader.ReadStartElement(tempstring + "Kill");
+                    xmlReader.ReadStartElement(tag + "Kill");
                     killarray[i] = xmlReader.ReadContentAsInt();
                     xmlReader.ReadEndElement();
-                    xmlReader.ReadStartElement(tempstring + "Acur");
+                    xmlReader.ReadStartElement(tag + "Acur");
                     acurarray[i] = xmlReader.ReadContentAsInt();
                     xmlReader.ReadEndElement();
-                    xmlReader.ReadStartElement(tempstring + "Escape");
+                    xmlReader.ReadStartElement(tag + "Escape");
                     escapearray[i] = xmlReader.ReadContentAsInt();
                     xmlReader.ReadEndElement();
-                    xmlReader.ReadStartElement(tempstring + "Shots");
+                    xmlReader.ReadStartElement(tag + "Shots");
                     shotsarray[i] = xmlReader.ReadContentAsInt();
                     xmlReader.ReadEndElement();
-                    xmlReader.ReadStartElement(tempstring + "Auto");
+                    xmlReader.ReadStartElement(tag + "Auto");
                     autoarray[i] = xmlReader.ReadContentAsInt();
                     xmlReader.ReadEndElement();
-                    xmlReader.ReadStartElement(tempstring + "Multi");
+                    xmlReader.ReadStartElement(tag + "Multi");
                     multiarray[i] = xmlReader.ReadContentAsInt();
                     xmlReader.ReadEndElement();
-                    xmlReader.ReadStartElement(tempstring + "Bomb");
+                    xmlReader.ReadStartElement(tag + "Bomb");
                     bombarray[i] = xmlReader.ReadContentAsInt();
                     xmlReader.ReadEndElement();
-                    xmlReader.ReadStartElement(tempstring + "Block");
+                    xmlReader.ReadStartElement(tag + "Block");
                     blockarray[i] = xmlReader.ReadContentAsInt();
                     xmlReader.ReadEndElement();
-                    xmlReader.ReadStartElement(tempstring + "Angel");
+                    xmlReader.ReadStartElement(tag + "Angel");
                     angelarray[i] = xmlReader.ReadContentAsInt();
                     xmlReader.ReadEndElement();
-                    xmlReader.ReadStartElement(tempstring + "Quote");
+                    xmlReader.ReadStartElement(tag + "Quote");
                     quotearray[i] = xmlReader.ReadContentAsString();
                     xmlReader.ReadEndElement();
-                    xmlReader.ReadStartElement(tempstring + "Death");
+                    xmlReader.ReadStartElement(tag + "Death");
                     codeatharray[i] = xmlReader.ReadContentAsInt();
                     xmlReader.ReadEndElement();
-                    xmlReader.ReadStartElement(tempstring + "Date");
+                    xmlReader.ReadStartElement(tag + "Date");
                     datearray[i] = xmlReader.ReadContentAsString();
                     xmlReader.ReadEndElement();
             }
@@ -854,94 +854,94 @@ private void downloader_ScoreTableCompleted(object sender, OpenReadCompletedEven
             xmlReader.ReadContentAsInt();
             xmlReader.ReadEndElement();
 
-	    tempstring = "tOne";
+	    tag = "tOne";
 
             for (int i = 1; i < 11; i++)
 	    {
 
 		if (i == 2)
 		{
-		    tempstring = "tTwo";
+		    tag = "tTwo";
 		}
 		if (i == 3)
 		{
-		    tempstring = "tThree";
+		    tag = "tThree";
 		}
 		if (i == 4)
 		{
-		    tempstring = "tFour";
+		    tag = "tFour";
 		}
 		if (i == 5)
 		{
-		    tempstring = "tFive";
+		    tag = "tFive";
 		}
 		if (i == 6)
 		{
-		    tempstring = "tSix";
+		    tag = "tSix";
 		}
 		if (i == 7)
 		{
-		    tempstring = "tSeven";
+		    tag = "tSeven";
 		}
 		if (i == 8)
 		{
-		    tempstring = "tEight";
+		    tag = "tEight";
 		}
 		if (i == 9)
 		{
-		    tempstring = "tNine";
+		    tag = "tNine";
 		}
 		if (i == 10)
 		{
-		    tempstring = "tTen";
+		    tag = "tTen";
 		}
 
-                   xmlReader.ReadStartElement(tempstring);
+                   xmlReader.ReadStartElement(tag);
                     tscorearray[i] = xmlReader.ReadContentAsInt();
                     xmlReader.ReadEndElement();
-                    xmlReader.ReadStartElement(tempstring + "Name");
+                    xmlReader.ReadStartElement(tag + "Name");
                     tnamearray[i] = xmlReader.ReadContentAsString();
                     xmlReader.ReadEndElement();
-                    xmlReader.ReadStartElement(tempstring + "Zone");
+                    xmlReader.ReadStartElement(tag + "Zone");
                     tzonearray[i] = xmlReader.ReadContentAsInt();
                     xmlReader.ReadEndElement();
-                    xmlReader.ReadStartElement(tempstring + "Time");
+                    xmlReader.ReadStartElement(tag + "Time");
                     ttimearray[i] = xmlReader.ReadContentAsInt();
                     xmlReader.ReadEndElement();
-                    xmlReader.ReadStartElement(tempstring + "Kill");
+                    xmlReader.ReadStartElement(tag + "Kill");
                     tkillarray[i] = xmlReader.ReadContentAsInt();
                     xmlReader.ReadEndElement();
-                    xmlReader.ReadStartElement(tempstring + "Acur");
+                    xmlReader.ReadStartElement(tag + "Acur");
                     tacurarray[i] = xmlReader.ReadContentAsInt();
                     xmlReader.ReadEndElement();
-                    xmlReader.ReadStartElement(tempstring + "Escape");
+                    xmlReader.ReadStartElement(tag + "Escape");
                     tescapearray[i] = xmlReader.ReadContentAsInt();
                     xmlReader.ReadEndElement();
-                    xmlReader.ReadStartElement(tempstring + "Shots");
+                    xmlReader.ReadStartElement(tag + "Shots");
                     tshotsarray[i] = xmlReader.ReadContentAsInt();
                     xmlReader.ReadEndElement();
-                    xmlReader.ReadStartElement(tempstring + "Auto");
+                    xmlReader.ReadStartElement(tag + "Auto");
                     tautoarray[i] = xmlReader.ReadContentAsInt();
                     xmlReader.ReadEndElement();
-                    xmlReader.ReadStartElement(tempstring + "Multi");
+                    xmlReader.ReadStartElement(tag + "Multi");
                     tmultiarray[i] = xmlReader.ReadContentAsInt();
                     xmlReader.ReadEndElement();
-                    xmlReader.ReadStartElement(tempstring + "Bomb");
+                    xmlReader.ReadStartElement(tag + "Bomb");
                     tbombarray[i] = xmlReader.ReadContentAsInt();
                     xmlReader.ReadEndElement();
-                    xmlReader.ReadStartElement(tempstring + "Block");
+                    xmlReader.ReadStartElement(tag + "Block");
                     tblockarray[i] = xmlReader.ReadContentAsInt();
                     xmlReader.ReadEndElement();
-                    xmlReader.ReadStartElement(tempstring + "Angel");
+                    xmlReader.ReadStartElement(tag + "Angel");
                     tangelarray[i] = xmlReader.ReadContentAsInt();
                     xmlReader.ReadEndElement();
-                    xmlReader.ReadStartElement(tempstring + "Quote");
+                    xmlReader.ReadStartElement(tag + "Quote");
                     tquotearray[i] = xmlReader.ReadContentAsString();
                     xmlReader.ReadEndElement();
-                    xmlReader.ReadStartElement(tempstring + "Death");
+                    xmlReader.ReadStartElement(tag + "Death");
                     tcodeatharray[i] = xmlReader.ReadContentAsInt();
                     xmlReader.ReadEndElement();
-                    xmlReader.ReadStartElement(tempstring + "Date");
+                    xmlReader.ReadStartElement(tag + "Date");
                     tdatearray[i] = xmlReader.ReadContentAsString();
                     xmlReader.ReadEndElement();
             }
