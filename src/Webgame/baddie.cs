@@ -5,7 +5,7 @@ using System.Windows.Media.Imaging;
 
 namespace Webgame
 {
-    public class Baddie : System.Windows.Controls.ContentControl
+    public class Baddie : ContentControl
     {
         public Baddie(double left, double top, int colour)
         {

@@ -5,7 +5,7 @@ using System.Windows.Media.Imaging;
 
 namespace Webgame
 {
-    public class BadMissle : System.Windows.Controls.ContentControl
+    public class BadMissle : ContentControl
     {
         public BadMissle(double left, double top, int type)
         {

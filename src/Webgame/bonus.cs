@@ -6,7 +6,7 @@ using System.Windows.Media.Imaging;
 
 namespace Webgame
 {
-    public class Bonus : System.Windows.Controls.ContentControl
+    public class Bonus : ContentControl
     {
         public Bonus(double left, double top)
         {

@@ -6,7 +6,7 @@ using System.Windows.Media.Imaging;
 
 namespace Webgame
 {
-    public class Cluster : System.Windows.Controls.ContentControl
+    public class Cluster : ContentControl
     {
         public Cluster(double left, double top)
         {

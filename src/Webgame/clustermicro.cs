@@ -5,7 +5,7 @@ using System.Windows.Media.Imaging;
 
 namespace Webgame
 {
-    public class ClusterMicro : System.Windows.Controls.ContentControl
+    public class ClusterMicro : ContentControl
     {
         public ClusterMicro(double left, double top, int colour)
         {

@@ -5,7 +5,7 @@ using System.Windows.Media.Imaging;
 
 namespace Webgame
 {
-    public class ClusterMini : System.Windows.Controls.ContentControl
+    public class ClusterMini : ContentControl
     {
         public ClusterMini(double left, double top, int colour)
         {

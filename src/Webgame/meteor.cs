@@ -5,7 +5,7 @@ using System.Windows.Media.Imaging;
 
 namespace Webgame
 {
-    public class Meteor : System.Windows.Controls.ContentControl
+    public class Meteor : ContentControl
     {
         public Meteor(double left, double top, int size)
         {

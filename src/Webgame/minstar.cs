@@ -6,7 +6,7 @@ using System.Windows.Media.Imaging;
 
 namespace Webgame
 {
-    public class Minstar : System.Windows.Controls.ContentControl
+    public class Minstar : ContentControl
     {
         public Minstar(double left, double top)
         {

@@ -7,26 +7,26 @@ using System.Windows.Shapes;
 
 namespace Webgame
 {
-    public class Missle : System.Windows.Controls.ContentControl
+    public class Missle : ContentControl
     {
         public Missle(double left, double top)
         {
             Rectangle beam = new Rectangle();
 
-            LinearGradientBrush bb = new LinearGradientBrush();
-            bb.StartPoint = new Point(0, 0.5);
-            bb.EndPoint = new Point(1, 0.5);
-            GradientStop gs = new GradientStop();
-            gs.Color = Colors.Transparent;
-            gs.Offset = (double)0;
-            bb.GradientStops.Add(gs);
-            GradientStop gs5 = new GradientStop();
-            gs5.Color = Colors.Yellow;
-            gs5.Offset = (double)1.2;
-            bb.GradientStops.Add(gs5);
-            beam.Height = (double)2;
-            beam.Width = (double)40;
-            beam.Fill = bb;
+            LinearGradientBrush brush = new LinearGradientBrush();
+            brush.StartPoint = new Point(0, 0.5);
+            brush.EndPoint = new Point(1, 0.5);
+            GradientStop clear = new GradientStop();
+            clear.Color = Colors.Transparent;
+            clear.Offset = 0;
+            brush.GradientStops.Add(clear);
+            GradientStop yellow = new GradientStop();
+            yellow.Color = Colors.Yellow;
+            yellow.Offset = 1.2;
+            brush.GradientStops.Add(yellow);
+            beam.Height = 2;
+            beam.Width = 40;
+            beam.Fill = brush;
 
             Canvas.SetLeft(this, left);
             Canvas.SetTop(this, top);

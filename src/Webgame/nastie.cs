@@ -5,7 +5,7 @@ using System.Windows.Media.Imaging;
 
 namespace Webgame
 {
-    public class Nastie : System.Windows.Controls.ContentControl
+    public class Nastie : ContentControl
     {
         public Nastie(double left, double top, int type)
         {

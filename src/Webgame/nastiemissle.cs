@@ -5,7 +5,7 @@ using System.Windows.Media.Imaging;
 
 namespace Webgame
 {
-    public class NastieMissle : System.Windows.Controls.ContentControl
+    public class NastieMissle : ContentControl
     {
         public NastieMissle(double left, double top, int type)
         {

@@ -5,7 +5,7 @@ using System.Windows.Media.Imaging;
 
 namespace Webgame
 {
-    public class Particle : System.Windows.Controls.ContentControl
+    public class Particle : ContentControl
     {
         public Particle(double left, double top)
         {

@@ -5,7 +5,7 @@ using System.Windows.Media.Imaging;
 
 namespace Webgame
 {
-    public class Surfer : System.Windows.Controls.ContentControl
+    public class Surfer : ContentControl
     {
         public Surfer(double left, double top, int kind)
         {

@@ -5,7 +5,7 @@ using System.Windows.Media.Imaging;
 
 namespace Webgame
 {
-    public class SurfFire : System.Windows.Controls.ContentControl
+    public class SurfFire : ContentControl
     {
         public SurfFire(double left, double top)
         {

@@ -5,7 +5,7 @@ using System.Windows.Shapes;
 
 namespace Webgame
 {
-    public class Warpline : System.Windows.Controls.ContentControl
+    public class Warpline : ContentControl
     {
         public Warpline(double x1, double y1, double x2, double y2)
         {
@@ -15,7 +15,7 @@ namespace Webgame
             beam.X2 = x2;
             beam.Y2 = y2;
             beam.Stroke = new SolidColorBrush(Colors.Cyan);
-            beam.StrokeThickness = (double)2;
+            beam.StrokeThickness = 2;
 
             this.Content = beam;
         }
