@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Webgame.Tests
 {
-    // The rules the jobs rest on.
+    // The rules that play rests on.
     public class RuleTests
     {
         [Fact]

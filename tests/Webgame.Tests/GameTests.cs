@@ -4,11 +4,11 @@ using Xunit;
 
 namespace Webgame.Tests
 {
-    // One test for each job of the game, played through the page as a user plays it.
-    public class JobTests
+    // One test for each thing a player does, played through the page as a user plays it.
+    public class GameTests
     {
         [Fact]
-        public void Job01_Launch_ShowsStartScreenWithTheServersScoreTable()
+        public void Launch_ShowsStartScreenWithTheServersScoreTable()
         {
             using (var game = new Session())
             {
@@ -21,7 +21,7 @@ namespace Webgame.Tests
         }
 
         [Fact]
-        public void Job02_StoryAndInstructions_OpenAndClose()
+        public void StoryAndInstructions_OpenAndClose()
         {
             using (var game = new Session(false))
             {
@@ -40,7 +40,7 @@ namespace Webgame.Tests
         }
 
         [Fact]
-        public void Job03_SoundAndAutofireButtons_Toggle()
+        public void SoundAndAutofireButtons_Toggle()
         {
             using (var game = new Session(false))
             {
@@ -55,7 +55,7 @@ namespace Webgame.Tests
         }
 
         [Fact]
-        public void Job04_ScoreTables_SwitchAndShowARowsDetails()
+        public void ScoreTables_SwitchAndShowARowsDetails()
         {
             using (var game = new Session())
             {
@@ -73,7 +73,7 @@ namespace Webgame.Tests
         }
 
         [Fact]
-        public void Job05_StartGame_Zone1WithItsBaddieOxygenAndZoneBonus()
+        public void StartGame_Zone1WithItsBaddieOxygenAndZoneBonus()
         {
             using (var game = new Session(false))
             {
@@ -89,7 +89,7 @@ namespace Webgame.Tests
         }
 
         [Fact]
-        public void Job06_FlyTheShip_MovesWhileHeldThenDriftsToAStop()
+        public void FlyTheShip_MovesWhileHeldThenDriftsToAStop()
         {
             using (var game = new Session(false))
             {
@@ -110,7 +110,7 @@ namespace Webgame.Tests
         }
 
         [Fact]
-        public void Job07_Shoot_HitScoresAndRaisesTheMultiplier()
+        public void Shoot_HitScoresAndRaisesTheMultiplier()
         {
             using (var game = new Session(false))
             {
@@ -124,7 +124,7 @@ namespace Webgame.Tests
         }
 
         [Fact]
-        public void Job08_SmartBomb_ClearsTheScreenWhileBombsLast()
+        public void SmartBomb_ClearsTheScreenWhileBombsLast()
         {
             using (var game = new Session(false))
             {
@@ -139,7 +139,7 @@ namespace Webgame.Tests
         }
 
         [Fact]
-        public void Job09_ClearAZone_NextZoneAtTheKillTargetWithItsBonuses()
+        public void ClearAZone_NextZoneAtTheKillTargetWithItsBonuses()
         {
             using (var game = new Session(false))
             {
@@ -162,7 +162,7 @@ namespace Webgame.Tests
         }
 
         [Fact]
-        public void Job10_MysteryBox_AppearsOnAKeyReleaseAndGivesItsEffect()
+        public void MysteryBox_AppearsOnAKeyReleaseAndGivesItsEffect()
         {
             using (var game = new Session(false))
             {
@@ -180,7 +180,7 @@ namespace Webgame.Tests
         }
 
         [Fact]
-        public void Job11_RandomEvents_MeteorsMinterceptorsClustersThatSplitAndSurfers()
+        public void RandomEvents_MeteorsMinterceptorsClustersThatSplitAndSurfers()
         {
             using (var game = new Session(false))
             {
@@ -198,7 +198,7 @@ namespace Webgame.Tests
         }
 
         [Fact]
-        public void Job12_Damage_ShieldDrainsLightsWarnAndUltraShieldWearsOff()
+        public void Damage_ShieldDrainsLightsWarnAndUltraShieldWearsOff()
         {
             using (var game = new Session(false))
             {
@@ -223,7 +223,7 @@ namespace Webgame.Tests
         }
 
         [Fact]
-        public void Job13_GameOver_QuitShowsTheFinalStatistics()
+        public void GameOver_QuitShowsTheFinalStatistics()
         {
             using (var game = new Session(false))
             {
@@ -239,7 +239,7 @@ namespace Webgame.Tests
         }
 
         [Fact]
-        public void Job14_EnterABestScore_NameGoesIntoTodaysTableAndToTheServer()
+        public void EnterABestScore_NameGoesIntoTodaysTableAndToTheServer()
         {
             using (var game = new Session())
             {
@@ -257,7 +257,7 @@ namespace Webgame.Tests
         }
 
         [Fact]
-        public void Job15_PlayAgain_ResetsAndAfterFourPlaysShowsRefresh()
+        public void PlayAgain_ResetsAndAfterFourPlaysShowsRefresh()
         {
             using (var game = new Session(false))
             {
@@ -277,7 +277,7 @@ namespace Webgame.Tests
         }
 
         [Fact]
-        public void Job16_Sounds_PlayThroughTheirMediaElementsButNotWhenOff()
+        public void Sounds_PlayThroughTheirMediaElementsButNotWhenOff()
         {
             using (var game = new Session(false))
             {
@@ -295,7 +295,7 @@ namespace Webgame.Tests
         }
 
         [Fact]
-        public void Job17_MenuCursor_FollowsTheMouseAndButtonsLightUp()
+        public void MenuCursor_FollowsTheMouseAndButtonsLightUp()
         {
             using (var game = new Session(false))
             {
