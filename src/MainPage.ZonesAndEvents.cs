@@ -174,11 +174,11 @@ namespace Webgame
             }
         }
 
-        private void leveltext(int part1)
+        private void leveltext(int bonus)
         {
             line1.Text = "Zone " + (level + 1);
             line3.Text = "Oxygen Bonus: " + baddiepop + "secs";
-            line2.Text = "Zone Bonus: " + part1;
+            line2.Text = "Zone Bonus: " + bonus;
             line4.Text = "Shield Bonus: " + baddiepop + "%";
             textfun.Begin();
 
