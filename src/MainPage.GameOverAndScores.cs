@@ -956,6 +956,8 @@ private void downloader_ScoreTableCompleted(object sender, OpenReadCompletedEven
             xmlReader.ReadEndElement();
 
 		xmlReader.ReadEndElement();
+		xmlReader.Close();
+		xmlStream.Close();
 
 
 		if ((scorearray[1] != 0) && (scorearray[10] != 0) && (tscorearray[1] != 0) && (tscorearray[10] != 0))
@@ -1012,6 +1014,7 @@ private void downloader_ScoreTableCompleted(object sender, OpenReadCompletedEven
 		}
 
 	}		
+	else { endmessage.Text = "The score table could not be reached - your score was not saved"; }
 	    writescoretable();
 }
 

@@ -201,8 +201,8 @@ namespace Webgame
                     c = 12.1 - c / 10;
                     double ccosine = 0.6 * c * Math.Cos(angle);
                     double csine = 0.45 * c * Math.Sin(angle);
-                    Canvas.SetTop(MinstarSurface.Children[j], stary - (movedistance * csine));
-                    Canvas.SetLeft(MinstarSurface.Children[j], starx - (movedistance * ccosine));
+                    Canvas.SetTop(MinstarSurface.Children[j], stary + (movedistance * csine));
+                    Canvas.SetLeft(MinstarSurface.Children[j], starx + (movedistance * ccosine));
 
                     //check for minstar hit with ship
                     if (starx + 10 >= shipx && starx <= shipx + 85)

@@ -143,6 +143,7 @@ namespace Webgame
                     sfVDirect[SurfSurface.Children.Count] = sfVDirect[z];
                     sfAcelMove[SurfSurface.Children.Count] = 1;
                     sfwave[SurfSurface.Children.Count] = sfwave[z];
+                    surffire[SurfSurface.Children.Count] = surffire[z];
 
                     for (int y = z; y < SurfSurface.Children.Count; y++)
                     {

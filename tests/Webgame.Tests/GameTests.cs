@@ -180,7 +180,7 @@ namespace Webgame.Tests
         }
 
         [Fact]
-        public void RandomEvents_MeteorsMinterceptorsClustersThatSplitAndSurfers()
+        public void RandomEvents_MeteorsMinterceptorsClustersThatSplitSurfersAndMinstars()
         {
             using (var game = new Session(false))
             {
@@ -194,6 +194,10 @@ namespace Webgame.Tests
                 Assert.True(game.Shown("MeteorSurface"));
                 Assert.Equal(new[] { 1, 1, 1 }, new[] { game.Count("NastieSurface"), game.Count("ClusterSurface"), game.Count("SurfSurface") });
                 game.WaitFor(() => game.Count("MiniSurface") + game.Count("MicroSurface") > 0, 15000);
+
+                game.Set("random", Chance.Lowest);
+                game.Call("add_minstar", game.Field<double>("shipx") + 135, game.Field<double>("shipy") + 6);
+                game.WaitFor(() => game.Field<int>("angels") == 1);
             }
         }
 

@@ -81,6 +81,8 @@ namespace Webgame.Tests
                 game.Server.Stop();
                 game.Call("uploadscoretable");
                 game.WaitFor(() => game.Text("hscorebox") == "SCORE NOT SAVED");
+                game.Call("download_scoretable");
+                game.WaitFor(() => game.Text("endmessage") == "The score table could not be reached - your score was not saved");
             }
         }
 
